@@ -18,7 +18,7 @@ public class OnButtonClickShowRate : OnButtonClick
 
     void ShowBanner()
     {
-
+        AdmobHandler.Instance.ShowBannerTop();
     }
 
     public override void OnClick() {
