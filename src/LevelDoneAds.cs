@@ -36,13 +36,13 @@ public class LevelDoneAds : MonoBehaviour
     }
     // GetInt returns 0 when "RateUs" was never saved, so counting starts at zero and stops rising
     // once it reaches 50.
-    int i = PlayerPrefs.GetInt("RateUs");
-    if (i < 50)
+    int rateUsCount = PlayerPrefs.GetInt("RateUs");
+    if (rateUsCount < 50)
     {
-      Debug.Log("Before " + i);
-      i++;
-      Debug.Log("After " + i);
-      PlayerPrefs.SetInt("RateUs", i);
+      Debug.Log("Before " + rateUsCount);
+      rateUsCount++;
+      Debug.Log("After " + rateUsCount);
+      PlayerPrefs.SetInt("RateUs", rateUsCount);
 
     }
     ShowAdLevelWin();

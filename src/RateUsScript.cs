@@ -25,18 +25,18 @@ public class RateUsScript : MonoBehaviour
 		} 
 
 		// The panel shows only for a count of exactly 1, 2 or 5. The first-run 0 keeps it hidden.
-		int a = PlayerPrefs.GetInt ("RateUs");							// show rate us panel only for certain rate us counts
+		int rateUsCount = PlayerPrefs.GetInt ("RateUs");				// show rate us panel only for certain rate us counts
 
-		if (a == 1) {
+		if (rateUsCount == 1) {
 			RateUsPanel.SetActive (true);
-		} else if (a == 2) {
+		} else if (rateUsCount == 2) {
 			RateUsPanel.SetActive (true);
-		} else if (a == 5) {
+		} else if (rateUsCount == 5) {
 			RateUsPanel.SetActive (true);
 		} else {
 			RateUsPanel.SetActive (false);
 		}
-		Debug.Log ("Rate Us Count " + a);
+		Debug.Log ("Rate Us Count " + rateUsCount);
 
 		Star1.SetActive (false);										// five stars are set to false before the player rates
 		Star2.SetActive (false);
